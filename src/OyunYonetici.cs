@@ -31,6 +31,8 @@ public class OyunYonetici : MonoBehaviour {
         // puan is static and outlives scene loads, so each new game resets it here; the game-over
         // screen reads it.
         puan = 0;
+        // The zombies' shared damage lock is freed once a game, so one damage loop runs at a time.
+        ZombiKontrol.zararVerKilit = false;
 
 	}
 

@@ -48,8 +48,6 @@ public class ZombiKontrol : MonoBehaviour
         {
             navMeshAgent.destination = vurucu.transform.position;
         }
-        // This lock is static and shared by every zombie, so only one damage loop runs at a time.
-        zararVerKilit = false;
     }
     public void canAzalt()
     {
