@@ -52,7 +52,7 @@ public class Object
 {
     public string name;
 
-    // Copies the public fields of each component, as Unity copies serialized ones.
+    // Copies the public fields of each component after the Transform, as Unity copies serialized ones.
     public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
     {
         var copy = new GameObject(original.name + "(Clone)") { tag = original.tag };
