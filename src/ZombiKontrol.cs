@@ -106,8 +106,10 @@ public class ZombiKontrol : MonoBehaviour
     }
     public IEnumerator zararVer()
     {
-        // Each pass deals damage and then repeats itself 1.3 s later; it ends when this zombie is
-        // dead or another zombie holds the lock.
+        // Each pass waits for the lock, deals damage and then repeats itself 1.3 s later; it ends
+        // when this zombie is dead.
+        while (zararVerKilit)
+            yield return null;
         if (!isOldu && !zararVerKilit)
         {
             zararVerKilit = true;

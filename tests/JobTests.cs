@@ -119,8 +119,8 @@ public class JobTests
         Komutlar("wait 3.6");
         Assert.True(Zombiler[1].GetComponent<Animator>().GetBool("isSaldir"));
         int once = Can.can;
-        Komutlar("wait 2.6");
-        Assert.Equal(once - 40, Can.can);
+        Komutlar("wait 2.6", "vur", "vur", "vur", "vur", "wait 2.6");
+        Assert.Equal(once - 80, Can.can);
     }
 
     [Fact]
