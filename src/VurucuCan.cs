@@ -15,7 +15,7 @@ public class VurucuCan : MonoBehaviour
         // Health drops 20 per hit, so from 200 it reaches exactly 0 on the tenth hit.
         if (can == 0)
         {
-            //Ölmüþtür
+            //Ölmüştür
             VurucuKontrol.ThisInstance.oldur();
         }
     }
