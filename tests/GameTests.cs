@@ -6,10 +6,10 @@ using UnityEngine.AI;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// The jobs, played through the start's screens and commands, each with PlayerPrefs of its own.
-public class JobTests
+// Plays the game through the start's screens and commands, with new PlayerPrefs for each test.
+public class GameTests
 {
-    public JobTests()
+    public GameTests()
     {
         PlayerPrefs.path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".prefs");
         Program.Kur();
