@@ -110,7 +110,7 @@ public class ZombiKontrol : MonoBehaviour
         // when this zombie is dead.
         while (zararVerKilit)
             yield return null;
-        if (!isOldu && !zararVerKilit)
+        if (!isOldu)
         {
             zararVerKilit = true;
             canKontrol.zarar();
